@@ -14,6 +14,7 @@ public class AdsLoader : MonoBehaviour
 {
 	public string gamePkg;
 	public RawImage[] AdImages;
+	public string url = "https://ads.example/api/GameAds/getGameAds.php";
 
 	private string pkg = "com.qs.zombiesurvival.freeactiongames";
 
@@ -35,7 +36,6 @@ public class AdsLoader : MonoBehaviour
 	{
 
 		string authorization = this.authenticate("USERNAME", "PASSWORD");
-		string url = "https://ads.example/api/GameAds/getGameAds.php";
 		UnityWebRequest www = UnityWebRequest.Get(url);
 		www.SetRequestHeader("AUTHORIZATION", authorization);
 		// The service replies with a JSON array; the brackets are stripped so JsonUtility can read

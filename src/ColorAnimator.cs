@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// Fields for an Image colour animation between two colours; every method body here is empty.
+/// Moves an Image's colour back and forth between two colours at TimeSpeed.
 /// </summary>
 public class ColorAnimator : MonoBehaviour
 {
@@ -20,9 +20,12 @@ public class ColorAnimator : MonoBehaviour
 
     public void OnTweenUpdate(Color colr)
     {
+        ColorAnimationImage.color = colr;
     }
 
     void Update()
     {
+        ttt = Mathf.PingPong(Time.time * TimeSpeed, 1);
+        OnTweenUpdate(Color.Lerp(ColorFrom, ColorTo, ttt));
     }
 }

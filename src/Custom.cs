@@ -9,12 +9,13 @@ public static class Custom
     static bool EnableOrDisable;
 
     /// <summary>
-    /// This overload only stores the objects and the flag; InTime is not used.
+    /// Stores the objects and the flag, and applies them after InTime seconds.
     /// </summary>
     public static void EnableDisableObjects(GameObject[] objects, float InTime, bool isEnable)
     {
         TempObjects = objects;
         EnableOrDisable = isEnable;
+        DOTween.DelayedCall(InTime, Disable);
     }
 
     /// <summary>

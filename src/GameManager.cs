@@ -125,9 +125,7 @@ public class GameManager : MonoBehaviour
         // mission index must be lower than that array's length.
         MissionDetailsPauseText.text = missions[levelToLoad].MissionSummary;
         missions[levelToLoad].gameObject.SetActive(true);
-        // The starting kill goal counts AI_Prefabs, while updateKills later counts
-        // RequiredAIPlayers.
-        GamePlayKills.text = kills + "/" + (missions[levelToLoad].AI_Prefabs.Length);
+        GamePlayKills.text = kills + "/" + (missions[levelToLoad].RequiredAIPlayers.Length);
     }
 
     public void grenadeTrhown()

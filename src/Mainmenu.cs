@@ -171,8 +171,7 @@ public class mainmenu : MonoBehaviour
 	}
 	/// <summary>
 	/// Every open story mission is shown as played. The highest open index is then shown as
-	/// unlocked, meaning the next one to play. Index 0 never gets the unlocked sprite, even when it
-	/// is the only open mission.
+	/// unlocked, meaning the next one to play.
 	/// </summary>
 	public void UpdateMissionImages()
 	{
@@ -186,7 +185,7 @@ public class mainmenu : MonoBehaviour
 				index = i;
 			}
 		}
-		if (index > 0)
+		if (StoryMissions[index].isLocked == 1)
 		{
 			MissionIcons[index].sprite = MissionUnlocked;
 			MissionIcons[index].GetComponent<Button>().interactable = true;

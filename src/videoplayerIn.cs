@@ -64,5 +64,6 @@ public class videoplayerIn : MonoBehaviour {
 
     public void skip()
     {
+        loadScene();
     }
 }
