@@ -207,8 +207,8 @@ public static class Scenes
     static float[] Levels(float first, float step) => Enumerable.Range(0, 4).Select(i => first + i * step).ToArray();
 
     // Three missions of a mode; in the mission scene each has three AI players, the first two
-    // placed at the start, and two player positions, the second behind the wall from the first
-    // AI player.
+    // placed at the start, and two player positions: the wall hides the first from the third AI
+    // player, and the second from the first.
     static Mission[] Missions(string mode, Transform parent, bool inMissionScene) =>
         Enumerable.Range(0, missions.Length).Select(i =>
         {
@@ -222,7 +222,7 @@ public static class Scenes
                 m.RequiredAIPlayers = Enumerable.Range(0, 3).Select(k => Add<CanSeePlayer>(mode + i + "Enemy" + k, m.transform).gameObject).ToArray();
                 m.RequiredAIPlayers[0].transform.position = new Vector3(0, 0, 20);
                 m.RequiredAIPlayers[1].transform.position = new Vector3(-3, 0, 20);
-                m.RequiredAIPlayers[2].transform.position = new Vector3(25, 0, 5);
+                m.RequiredAIPlayers[2].transform.position = new Vector3(20, 0, 20);
                 m.AI_Prefabs = m.RequiredAIPlayers.Take(2).ToArray();
                 m.ChangePositionOnKills = 2;
                 m.PlayerPositions = new[] { Make(mode + i + "Position0", m.transform).transform, Make(mode + i + "Position1", m.transform).transform };

@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class LoadingTests
+{
+    [Fact]
+    public void J1_LoadingShowsAWeaponFactAndAKeptRunGoesStraightToTheMenu()
+    {
+        using Play play = new Play();
+        Assert.NotEqual("", Play.Text("headingText"));
+        Assert.Contains(Play.Text("headingText").Split(' ')[0], Play.Text("detailsText"));
+        Assert.StartsWith("gunsImages", Play.Get<Image>("speiteImage").sprite.name);
+        play.Menu().Again();
+        string second = play.Do("wait 1");
+        Assert.DoesNotContain("Intro", second);
+        Assert.Contains("Scene loaded: Menu", second);
+    }
+
+    [Fact]
+    public void J2_FirstLaunchGoesThroughTheIntroToTheMenu()
+    {
+        using Play play = new Play();
+        Assert.Contains("Scene loaded: Intro\nScene loaded: Menu", play.Do("wait 1").Replace("\r", ""));
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void J3_VideoIntroFillsItsBarThenTheMenuComes()
+    {
+        using Play play = new Play();
+        SceneManager.buildSettings.Add(("Video", () =>
+        {
+            videoplayerIn video = new GameObject("videoplayerIn").AddComponent<videoplayerIn>();
+            video.SceneLoadingBar = new GameObject("bar").AddComponent<Image>();
+            video.SceneLoadingBar.fillAmount = 0;
+        }));
+        SceneManager.loading.Clear();
+        SceneManager.Load(4);
+        Image bar = Play.Get<Image>("bar");
+        Assert.Contains("Scene loaded: Menu", play.Do("wait 0.02", "click videoplayerIn skip", "wait 0.1"));
+        Assert.Equal(1, bar.fillAmount);
+    }
+}
