@@ -21,7 +21,7 @@ public static class Scenes
         ("Beretta M9", Type.Pistol, 0, false, 15, 20, 15, 0.3f, 1, 300),
         ("Desert Eagle", Type.Pistol, 12, true, 40, 25, 7, 0.5f, 1, 3),
         ("SVD Dragunov", Type.Sniper, 0, false, 70, 90, 10, 1, 4, 800),
-        ("AW50 Sniper Rifle", Type.Sniper, 5000, false, 95, 120, 5, 1.5f, 6, 1500),
+        ("AW50 Sniper Rifle", Type.Sniper, 20, true, 95, 120, 5, 1.5f, 6, 4),
     };
 
     // summary, cash, gold and XP rewards, energy, and the damage, range and clip size required

@@ -72,7 +72,7 @@ public class MenuTests
         Assert.Equal((2, 1), (GameValues.gold, PlayerPrefs.GetInt("AssultRifle2")));
         play.Do("click MainMenu selectedWeaponType Sniper", "click MainMenu nextPreviousWeapon true", "click MainMenu buyWeaponButton");
         Assert.Equal((1500, 0), (GameValues.cash, PlayerPrefs.GetInt("Sniper1")));
-        Assert.StartsWith("You dont have enough cash", Play.Text("popupText"));
+        Assert.StartsWith("You dont have enough gold", Play.Text("popupText"));
     }
 
     [Fact]

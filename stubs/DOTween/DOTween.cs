@@ -1,5 +1,5 @@
 // Stand-in for the tweening library (DG.Tweening): only the delayed call, run on the stand-in
-// engine's clock; like the library's, it ignores the time scale.
+// engine's unscaled clock.
 using UnityEngine;
 
 namespace DG.Tweening
