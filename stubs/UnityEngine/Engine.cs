@@ -53,7 +53,7 @@ namespace UnityEngine
                     b.awoken = true;
                     Send(b, "Awake");
                 }
-                bool want = go.activeInHierarchy && b.enabled && !b.destroyed;
+                bool want = go.activeInHierarchy && b.enabled;
                 if (want != b.on)
                 {
                     b.on = want;
@@ -108,9 +108,10 @@ namespace UnityEngine
             timers.Add(((scaled ? Time.time : Time.unscaledTime) + seconds, scaled, owner, action));
         }
 
+        // The scripts destroy whole objects only.
         internal static void Destroy(Object obj)
         {
-            doomed.Add(obj as GameObject ?? ((Component)obj).gameObject);
+            doomed.Add((GameObject)obj);
         }
 
         internal static void Kill(GameObject go)
