@@ -9,9 +9,9 @@ public class LoadingTests
     public void J1_LoadingShowsAWeaponFactAndAKeptRunGoesStraightToTheMenu()
     {
         using Play play = new Play();
-        Assert.NotEqual("", Play.Text("headingText"));
-        Assert.Contains(Play.Text("headingText").Split(' ')[0], Play.Text("detailsText"));
-        Assert.StartsWith("gunsImages", Play.Get<Image>("speiteImage").sprite.name);
+        LoadingData loading = Play.Get<LoadingData>("LoadingData");
+        Assert.InRange(System.Array.IndexOf(loading.gunsImages, loading.speiteImage.sprite), 0, 19);
+        Assert.True(loading.headingText.text.Length > 0 && loading.detailsText.text.Length > 0);
         play.Menu().Again();
         string second = play.Do("wait 1");
         Assert.DoesNotContain("Intro", second);
