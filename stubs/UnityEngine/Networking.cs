@@ -22,8 +22,7 @@ namespace UnityEngine.Networking
 
         public AsyncOperation Send()
         {
-            downloadHandler.data = Fetch(request);
-            downloadHandler.text = System.Text.Encoding.UTF8.GetString(downloadHandler.data);
+            downloadHandler.text = System.Text.Encoding.UTF8.GetString(Fetch(request));
             return new AsyncOperation { progress = 1, isDone = true };
         }
 
@@ -42,7 +41,6 @@ namespace UnityEngine.Networking
 
     public class DownloadHandler
     {
-        public byte[] data;
         public string text = "";
     }
 }
@@ -51,12 +49,11 @@ namespace UnityEngine
 {
     public class WWW
     {
-        public readonly byte[] bytes;
         public readonly Texture2D texture;
 
         public WWW(string url)
         {
-            bytes = Networking.UnityWebRequest.Fetch(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, url));
+            Networking.UnityWebRequest.Fetch(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, url));
             texture = new Texture2D { name = url };
         }
     }
