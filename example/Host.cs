@@ -17,9 +17,10 @@ public static class Host
 
     public static AdServer Ads => adServer ??= new AdServer(Path.Combine(AppContext.BaseDirectory, "AdServer"));
 
-    public static void Main()
+    // An optional build index to play from, as the editor plays the scene that is open.
+    public static void Main(string[] args)
     {
-        Start(null);
+        Start(null, args.Length > 0 ? int.Parse(args[0]) : 0);
         string line;
         while (!Engine.quitting && (line = Console.ReadLine()) != null)
         {
@@ -28,13 +29,13 @@ public static class Host
         Stop();
     }
 
-    // Loads scene 0 with the PlayerPrefs kept in the given file (or the stand-in's own) and runs
-    // its first frame.
-    public static void Start(string prefsFile)
+    // Loads a scene (0 unless told) with the PlayerPrefs kept in the given file (or the stand-in's
+    // own) and runs its first frame.
+    public static void Start(string prefsFile, int scene = 0)
     {
         Engine.Reset(prefsFile);
         Scenes.Register();
-        SceneManager.Load(0);
+        SceneManager.Load(scene);
         Engine.Frame();
     }
 

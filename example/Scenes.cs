@@ -1,4 +1,4 @@
-// The scenes of Build Settings 0-3, built in code with the values a scene would hold; sprites,
+// The scenes of Build Settings 0-4, built in code with the values a scene would hold; sprites,
 // textures, clips and the mixer are blank placeholders named after their fields.
 using System;
 using System.Linq;
@@ -44,7 +44,8 @@ public static class Scenes
     {
         UnityEngine.SceneManagement.SceneManager.buildSettings.AddRange(new (string, Action)[]
         {
-            ("Loading", Loading), ("Menu", Menu), ("Mission", MissionScene), ("Intro", () => Add<FirstLoading>("FirstLoading"))
+            ("Loading", Loading), ("Menu", Menu), ("Mission", MissionScene), ("Intro", () => Add<FirstLoading>("FirstLoading")),
+            ("Video", () => Wire(Add<videoplayerIn>("videoplayerIn")).SceneLoadingBar.fillAmount = 0)
         });
     }
 
@@ -115,6 +116,9 @@ public static class Scenes
             icon.gameObject.AddComponent<Button>().interactable = false;
         }
         (m.QualitySlider.maxValue, m.SensitivitySlider.minValue) = (QualitySettings.names.Length - 1, 0.1f);
+        m.SensitivitySlider.onValueChanged.AddListener(v => m.setSensitivity(m.SensitivitySlider));
+        m.QualitySlider.onValueChanged.AddListener(v => m.setQuality(m.QualitySlider));
+        m.AutoFireToggle.onValueChanged.AddListener(on => m.SetAutoFireToggle(m.AutoFireToggle));
         foreach (GameObject hidden in new[] { m.GameStartButton, m.WeaponUpgradePopup, m.loadingScreen, m.levelSelectionScreen, m.detailPanel, m.weaponDetailScreen, m.AchievementScreen, m.GrenadeObject })
         {
             hidden.SetActive(false);
@@ -148,7 +152,7 @@ public static class Scenes
         gm.AssultRifleWeapons = Slots(gm, Type.AssultRifle, 2);
         gm.Pistols = Slots(gm, Type.Pistol, 10);
         gm.Snipers = Slots(gm, Type.Sniper, 16);
-        gm.Gurnades = Make("MK 2 Grenade", gm.player.transform, false).AddComponent<WeaponBehavior>();
+        gm.Gurnades = Make("MK2Grenade", gm.player.transform, false).AddComponent<WeaponBehavior>();
         gm._playerWeapons.weaponOrder[1] = gm.Gurnades.gameObject;
         gm._cameraControl = Add<CameraControl>("Camera");
         gm._fade = Add<LevelLoadFade>("Fade");
@@ -194,6 +198,7 @@ public static class Scenes
         {
             var w = weapons[i];
             weaponDetails d = holder(i).AddComponent<weaponDetails>();
+            d.gameObject.name = w.name.Replace(" ", "");
             (d.WeaponID, d.WeaponName, d._WeaponType, d.price, d.isGoldPurchase) = (w.name, w.name, w.type, w.price, w.gold);
             d.DamageUpgrades = Levels(w.damage, 5);
             d.RangeUpgrades = Levels(w.range, 5);
@@ -238,6 +243,8 @@ public static class Scenes
         Wire(sound);
         sound.MusicSlider.minValue = sound.SFXSlider.minValue = -80;
         sound.MusicSlider.maxValue = sound.SFXSlider.maxValue = 0;
+        sound.MusicSlider.onValueChanged.AddListener(sound.ChangeMusicVolume);
+        sound.SFXSlider.onValueChanged.AddListener(sound.ChangeSFX);
         sound.paused.audioMixer = sound.Unpaused.audioMixer = sound.MasterAudioMixer;
         return sound;
     }

@@ -173,7 +173,8 @@ public class Ads : MonoBehaviour
 	}
 	void forceShowInterstitial()
 	{
-		// Unlike showInterstitial, this skips the DontShowAds and loaded checks.
-		interstitial.Show();
+		// Unlike showInterstitial, this skips the loaded check.
+		if (!DontShowAds)
+			interstitial.Show();
 	}
 }

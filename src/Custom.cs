@@ -15,7 +15,7 @@ public static class Custom
     {
         TempObjects = objects;
         EnableOrDisable = isEnable;
-        DOTween.DelayedCall(InTime, Disable);
+        DOVirtual.DelayedCall(InTime, Disable);
     }
 
     /// <summary>

@@ -321,8 +321,8 @@ void FixedUpdate ()
     }
     public void pause()
     {
-        // The freeze waits 1 second, presumably so pause UI animations can play first. If resume
-        // runs within that second, the freeze still happens afterwards.
+        // The freeze waits 1 second, presumably so pause UI animations can play first; resume
+        // cancels it.
         Invoke("freezeTime", 1f);
         _SM.lowpass();
     }
@@ -332,6 +332,7 @@ void FixedUpdate ()
     }
     public void resume()
     {
+        CancelInvoke("freezeTime");
         Time.timeScale = 1;
         _SM.normalPass();
     }

@@ -82,11 +82,10 @@ public static class GameValues {
         
         cash += AmmountOfCash;
         PlayerPrefs.SetInt("Cash", cash);
-        // Both gains and spending add to TotalCashEarned, so buying a 300 refill raises both
-        // TotalCashEarned and TotalCashSpend by 300.
-        TotalCashEarned += Mathf.Abs(AmmountOfCash);
         if(AmmountOfCash<0)
          TotalCashSpend += Mathf.Abs(AmmountOfCash);
+        else
+         TotalCashEarned += AmmountOfCash;
         // Cash is flushed to disk by SaveAchievementValues, which calls PlayerPrefs.Save.
         SaveAchievementValues();
     }

@@ -491,12 +491,9 @@ public class mainmenu : MonoBehaviour
 		Debug.Log("nosm is " + nosm);
 		StoryMissionsText.text = nosm.ToString() + "/" + StoryMissions.Length.ToString();
 		print(nosm.ToString() + "/" + (StoryMissions.Length - 1).ToString());
-		// The divisor is Length - 1 while the label above uses Length, so the bar and percentage
-		// reach full one mission before the count does. With 10 missions and 9 counted, fill is
-		// 9/9 = 1 and the text shows 100%, while the label reads 9/10.
-		OverallProgress.fillAmount = ((float)nosm) / ((float)StoryMissions.Length - 1);
-		// The percentage is truncated, not rounded: 4 of 7 (Length 8) gives 57.14, shown as 57%.
-		overallProgressText.text = (((int)(((float)nosm) / ((float)StoryMissions.Length - 1) * 100)).ToString() + "%");
+		OverallProgress.fillAmount = ((float)nosm) / ((float)StoryMissions.Length);
+		// The percentage is truncated, not rounded: 4 of 7 gives 57.14, shown as 57%.
+		overallProgressText.text = (((int)(((float)nosm) / ((float)StoryMissions.Length) * 100)).ToString() + "%");
 	}
 
 	public void selectedWeaponType(string weaponType)//used for weapon detail screen, called from editor
@@ -864,6 +861,7 @@ public class mainmenu : MonoBehaviour
 			UpgradeButton.gameObject.SetActive(true);
 			UpgradeButton.interactable = true;
 			BuyUpgradeButton.interactable = true;
+			BuyUpgradeButton.transform.GetChild(0).GetComponent<Text>().text = "Upgrade";
 		}
 		else
 		{
@@ -913,6 +911,7 @@ public class mainmenu : MonoBehaviour
 			else
 			{
 				EquipButton.SetActive(false);
+				EquipedButton.SetActive(false);
 				BuyButton.SetActive(true);
 				UpgradeButton.gameObject.SetActive(false);
 			}
@@ -957,7 +956,6 @@ public class mainmenu : MonoBehaviour
 					EquipButton.SetActive(true);
 					BuyButton.SetActive(false);
 					GameValues.NumberOfWeponsPurchased++;
-					GameValues.TotalCashSpend += AssultRiflesWeapons[currentWeaponIndex].price;
 					GameValues.SaveAchievementValues();
 				}
 				else
@@ -1004,7 +1002,6 @@ public class mainmenu : MonoBehaviour
 					EquipButton.SetActive(true);
 					BuyButton.SetActive(false);
 					GameValues.NumberOfWeponsPurchased++;
-					GameValues.TotalCashSpend += PistolWeapons[currentWeaponIndex].price;
 					GameValues.SaveAchievementValues();
 				}
 				else
@@ -1049,7 +1046,6 @@ public class mainmenu : MonoBehaviour
 					EquipedButton.SetActive(false);
 					BuyButton.SetActive(false);
 					GameValues.NumberOfWeponsPurchased++;
-					GameValues.TotalCashSpend += SniperWeapons[currentWeaponIndex].price;
 					GameValues.SaveAchievementValues();
 				}
 				else
@@ -1176,7 +1172,7 @@ public class mainmenu : MonoBehaviour
 		}
 		// The ads object survives scene loads through DontDestroyOnLoad, so it is created only on
 		// the first menu load. On later loads, the existing instance is found by tag and reused.
-		// Only the newly created instance is linked back to this menu.
+		// Either way, the instance is linked back to this menu.
 		if (GameObject.FindWithTag("Ads") != null)
 		{
 			_ads = FindObjectOfType<Ads>();
@@ -1186,8 +1182,8 @@ public class mainmenu : MonoBehaviour
 			GameObject go = Instantiate(ads);
 			DontDestroyOnLoad(go);
 			_ads = go.GetComponent<Ads>();
-			_ads._mainMenu = this;
 		}
+		_ads._mainMenu = this;
 		GameValues.LoadGameValues();
 		updateAchievements();
 		QualitySlider.value = GameValues.GameQuality;

@@ -19,12 +19,20 @@ public class AdsTests
         Assert.Equal(3600, GameValues.cash);
     }
 
+    [Fact]
+    public void RemovedAds_SuppressTheFirstInterstitial()
+    {
+        using Play play = new Play();
+        Assert.DoesNotContain("Ad: interstitial shown", play.Do("wait 1", "click MainMenu updateAdPurchased true", "wait 10"));
+    }
+
     [Theory]
     [InlineData(ShowResult.Skipped, "Ad video is skipped, no reward is collected.")]
     [InlineData(ShowResult.Failed, "Ad video failed to load, try again later.")]
-    public void RewardedAd_PaysOnlyWhenFinished(ShowResult outcome, string popup)
+    public void RewardedAd_PaysOnlyWhenFinishedAndTellsTheMenuOfAfterAMission(ShowResult outcome, string popup)
     {
-        using Play play = new Play().Menu();
+        using Play play = new Play().Menu().Mission();
+        play.Do("click GameManager backToMenu", "wait 1");
         Advertisement.outcome = outcome;
         play.Do("click MainMenu showRewardedAd");
         Assert.Equal((3000, popup), (GameValues.cash, Play.Text("popupText")));

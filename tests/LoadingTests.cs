@@ -29,16 +29,9 @@ public class LoadingTests
     [Fact]
     public void J3_VideoIntroFillsItsBarThenTheMenuComes()
     {
-        using Play play = new Play();
-        SceneManager.buildSettings.Add(("Video", () =>
-        {
-            videoplayerIn video = new GameObject("videoplayerIn").AddComponent<videoplayerIn>();
-            video.SceneLoadingBar = new GameObject("bar").AddComponent<Image>();
-            video.SceneLoadingBar.fillAmount = 0;
-        }));
-        SceneManager.loading.Clear();
-        SceneManager.Load(4);
-        Image bar = Play.Get<Image>("bar");
+        using Play play = new Play(scene: 4);
+        Image bar = Play.Get<Image>("SceneLoadingBar");
+        Assert.Equal("Video", SceneManager.GetActiveScene().name);
         Assert.Contains("Scene loaded: Menu", play.Do("wait 0.02", "click videoplayerIn skip", "wait 0.1"));
         Assert.Equal(1, bar.fillAmount);
     }

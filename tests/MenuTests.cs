@@ -12,7 +12,7 @@ public class MenuTests
     {
         using Play play = new Play().Menu();
         Assert.Equal(("3000", "10", "20"), (Play.Text("cashTexts0"), Play.Text("goldTexts1"), Play.Text("energyTexts0")));
-        Assert.Equal(("1/3", "50%"), (Play.Text("StoryMissionsText"), Play.Text("overallProgressText")));
+        Assert.Equal(("1/3", "33%"), (Play.Text("StoryMissionsText"), Play.Text("overallProgressText")));
         Assert.Equal(("500", "5"), (Play.Text("MissionRewardCash"), Play.Text("GameStartEnergyText")));
         Assert.Equal(("High", 0.5f, true), (Play.Text("QualityText"), Play.Get<Slider>("SensitivitySlider").value, Play.Get<Toggle>("AutoFireToggle").isOn));
         Assert.Single(UnityEngine.Object.FindObjectsOfType<Ads>());
@@ -54,7 +54,7 @@ public class MenuTests
         Assert.True(Play.Active("EquipedButton"));
         play.Do("click MainMenu nextPreviousWeapon true");
         Assert.Equal(("AK-47", "1500"), (Play.Text("GunNameText"), Play.Text("buyButtonPriceText")));
-        Assert.True(Play.Active("BuyButton") && !Play.Active("EquipButton"));
+        Assert.True(Play.Active("BuyButton") && !Play.Active("EquipButton") && !Play.Active("EquipedButton"));
         play.Do("click MainMenu selectedWeaponType Pistol", "click MainMenu nextPreviousWeapon false");
         Assert.Equal(("Desert Eagle", "gold"), (Play.Text("GunNameText"), Play.Get<Image>("buyButtonCurrencyImage").sprite.name));
         play.Do("click MainMenu nextPreviousWeapon true");
@@ -67,6 +67,7 @@ public class MenuTests
         using Play play = new Play().Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click MainMenu nextPreviousWeapon true", "click BuyButton MainMenu.buyWeaponButton");
         Assert.Equal((1500, 1, "Purchase Successfull."), (GameValues.cash, PlayerPrefs.GetInt("AssultRifle1"), Play.Text("popupText")));
+        Assert.Equal((0, 1500), (PlayerPrefs.GetInt("TotalCashEarned"), PlayerPrefs.GetInt("TotalCashSpend")));
         Assert.True(Play.Active("EquipButton"));
         play.Do("click MainMenu nextPreviousWeapon true", "click MainMenu buyWeaponButton");
         Assert.Equal((2, 1), (GameValues.gold, PlayerPrefs.GetInt("AssultRifle2")));
@@ -108,6 +109,8 @@ public class MenuTests
         Assert.Equal(("Fully Upgraded", 7000), (Play.Text("BuyUpgradeButtonText"), GameValues.cash));
         Assert.Contains("BuyUpgradeButton is not interactable", play.Do("click BuyUpgradeButton MainMenu.upgradeWeapon"));
         Assert.False(Play.Active("UpgradeButton"));
+        play.Do("click MainMenu selectedWeaponType Pistol");
+        Assert.Equal("Upgrade", Play.Text("BuyUpgradeButtonText"));
     }
 
     [Fact]
@@ -125,8 +128,8 @@ public class MenuTests
     public void J11_SettingsChangeAndAreSaved()
     {
         using Play play = new Play().Menu();
-        play.Do("click MainMenu ChangeQualitySliderValueBy 1", "set SensitivitySlider 0.8", "click MainMenu setSensitivity SensitivitySlider",
-            "set AutoFireToggle false", "click MainMenu SetAutoFireToggle AutoFireToggle", "click SoundManager ChangeMusicVolumeBy 5", "click SoundManager ChangeSFXVolumeBy -10");
+        play.Do("click MainMenu ChangeQualitySliderValueBy 1", "click MainMenu ChangeSevsitivitySliderValueBy 0.3",
+            "set AutoFireToggle false", "click SoundManager ChangeMusicVolumeBy 5", "click SoundManager ChangeSFXVolumeBy -10");
         Assert.Equal(("Very High", 4, 4), (Play.Text("QualityText"), PlayerPrefs.GetInt("GameQuality"), QualitySettings.level));
         Assert.Equal((0.8f, 0, false), (PlayerPrefs.GetFloat("Sensitivity"), PlayerPrefs.GetInt("AutoFire"), GameValues.autoFire));
         Assert.Equal((-5f, -10f, -5f), (PlayerPrefs.GetFloat("MusicVolume"), PlayerPrefs.GetFloat("SfxVolume"), Play.Get<Slider>("MusicSlider").value));

@@ -113,6 +113,8 @@ public class MissionTests
         Assert.Equal((0f, frozen), (Time.timeScale, Time.time));
         Assert.Contains("Audio: snapshot Unpaused", play.Do("click GameManager resume"));
         Assert.True(Time.timeScale == 1 && Time.time > frozen);
+        play.Do("click GameManager pause", "wait 0.5", "click GameManager resume", "wait 1.5");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -145,7 +147,7 @@ public class MissionTests
         using Play play = new Play().Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click MainMenu upgradeWeapon");
         play.Mission();
-        WeaponBehavior held = Play.Get<WeaponBehavior>("M4 Carbine");
+        WeaponBehavior held = Play.Get<WeaponBehavior>("M4Carbine");
         Assert.Equal((35f, 32, 32, 320, 320), (held.damage, held.bulletsLeft, held.bulletsPerClip, held.ammo, held.maxAmmo));
     }
 

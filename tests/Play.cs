@@ -15,13 +15,13 @@ public sealed class Play : IDisposable
     readonly TextWriter console = Console.Out;
     public readonly string Prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
-    public Play(Action saved = null)
+    public Play(Action saved = null, int scene = 0)
     {
         Console.SetOut(output);
         PlayerPrefs.Open(Prefs);
         saved?.Invoke();
         PlayerPrefs.Save();
-        Host.Start(Prefs);
+        Host.Start(Prefs, scene);
     }
 
     // A second run of the program, on the PlayerPrefs the first one kept.

@@ -6,7 +6,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public static class DOTween
+    public static class DOVirtual
     {
         public static void DelayedCall(float delay, TweenCallback callback) => Engine.After(delay, false, null, () => callback());
     }

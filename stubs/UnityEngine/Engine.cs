@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static bool building, quitting, closed;
         static readonly List<(MonoBehaviour owner, IEnumerator routine, int frame)> routines = new List<(MonoBehaviour, IEnumerator, int)>();
-        static readonly List<(float due, bool scaled, Object owner, Action action)> timers = new List<(float, bool, Object, Action)>();
+        static readonly List<(float due, bool scaled, Object owner, Action action, string name)> timers = new List<(float, bool, Object, Action, string)>();
         static readonly List<GameObject> doomed = new List<GameObject>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int frameCount;
@@ -103,10 +103,12 @@ namespace UnityEngine
             }
         }
 
-        internal static void After(float seconds, bool scaled, Object owner, Action action)
+        internal static void After(float seconds, bool scaled, Object owner, Action action, string name = null)
         {
-            timers.Add(((scaled ? Time.time : Time.unscaledTime) + seconds, scaled, owner, action));
+            timers.Add(((scaled ? Time.time : Time.unscaledTime) + seconds, scaled, owner, action, name));
         }
+
+        internal static void Cancel(Object owner, string name) => timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && t.name == name);
 
         // The scripts destroy whole objects only.
         internal static void Destroy(Object obj)

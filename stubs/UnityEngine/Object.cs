@@ -110,7 +110,9 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) => Engine.After(time, true, this, () => Engine.Send(this, methodName));
+        public void Invoke(string methodName, float time) => Engine.After(time, true, this, () => Engine.Send(this, methodName), methodName);
+
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
         public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Send(this, methodName));
 

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI package (UnityEngine.UI): the components' state, nothing drawn.
 using System;
+using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
@@ -34,20 +35,56 @@ namespace UnityEngine.UI
     {
     }
 
+    // A change of value, by the user or a script, runs the handlers that the scene wires.
     public class Toggle : Selectable
     {
-        public bool isOn;
+        bool current;
+        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+
+        public bool isOn
+        {
+            get => current;
+            set
+            {
+                if (value != current)
+                {
+                    current = value;
+                    onValueChanged.Invoke(current);
+                }
+            }
+        }
     }
 
     public class Slider : Selectable
     {
         float current;
         public float minValue, maxValue = 1;
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         public float value
         {
             get => current;
-            set => current = Math.Clamp(value, minValue, maxValue);
+            set
+            {
+                float next = Math.Clamp(value, minValue, maxValue);
+                if (next != current)
+                {
+                    current = next;
+                    onValueChanged.Invoke(current);
+                }
+            }
         }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent<T0>
+    {
+        Action<T0> listeners;
+
+        public void AddListener(Action<T0> call) => listeners += call;
+
+        public void Invoke(T0 arg0) => listeners?.Invoke(arg0);
     }
 }
