@@ -97,6 +97,7 @@ public static class Scenes
         ads.tag = "Ads";
         Ads adsScript = ads.AddComponent<Ads>();
         (adsScript.AppID, adsScript.InterstitialAdID, adsScript.BannerAdID) = ("app-id", "interstitial-id", "banner-id");
+        (adsScript.TestAds, adsScript.TestInterstitialAdID, adsScript.TestBannerAdID) = (true, "test-interstitial-id", "test-banner-id");
         Engine.MakeAsset(ads);
         m.ads = ads;
         m.cashTexts = new Text[2];

@@ -47,11 +47,13 @@ public class Ads : MonoBehaviour
 
 	void Start ()
 	{
-		// Falls back to the test unit IDs when test mode is on or either ID is null.
+		// Falls back to the test unit IDs when test mode is on or either ID is null, and requests
+		// the interstitial again under the test ID.
 		if (TestAds || InterstitialAdID == null || BannerAdID == null)
 		{
 			InterstitialAdID = TestInterstitialAdID;
 			BannerAdID = TestBannerAdID;
+			RequestInterstitialAd();
 		}
 
 		MobileAds.Initialize(AppID);
@@ -96,7 +98,8 @@ public class Ads : MonoBehaviour
 	void OnEnable()
 	{
 		showBanner();
-		// OnEnable runs before Start, so this request uses whichever IDs are set at that moment.
+		// OnEnable runs before Start, so this request uses whichever IDs are set at that moment;
+		// Start requests again once it swaps in the test IDs.
 		if (!DontShowAds)
 			RequestInterstitialAd();
 	}

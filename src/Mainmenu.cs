@@ -649,14 +649,13 @@ public class mainmenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The price check is strict: the balance must be greater than the price, so having exactly the
-	/// price is refused. For example, 500 gold cannot pay a 500 upgrade.
+	/// The balance must be at least the price. For example, 500 gold pays a 500 upgrade.
 	/// </summary>
 	public void upgradeWeaponType(weaponDetails[] wpnd, int wind)
 	{
 		if (wpnd[wind].isGoldPurchase)
 		{
-			if (GameValues.gold > wpnd[wind].upgradePrice)
+			if (GameValues.gold >= wpnd[wind].upgradePrice)
 			{
 				GameValues.AddGold(-wpnd[wind].upgradePrice);
 				wpnd[wind].upgradeWeapon();
@@ -680,7 +679,7 @@ public class mainmenu : MonoBehaviour
 		}
 		else
 		{
-			if (GameValues.cash > wpnd[wind].upgradePrice)
+			if (GameValues.cash >= wpnd[wind].upgradePrice)
 			{
 				GameValues.AddCash(-wpnd[wind].upgradePrice);
 				wpnd[wind].upgradeWeapon();
@@ -829,10 +828,10 @@ public class mainmenu : MonoBehaviour
 	{
 		// The cap is read from the "GrenadesHave" PlayerPrefs key, not from
 		// GameValues.NumberOfGrenades, so the two must stay in sync for the 5-grenade limit to
-		// work. A grenade costs 100 and needs strictly more than 100 cash.
+		// work. A grenade costs 100 cash.
 		if (PlayerPrefs.GetInt("GrenadesHave", 0) < 5)
 		{
-			if (GameValues.cash > 100)
+			if (GameValues.cash >= 100)
 			{
 				GameValues.AddCash(-100);
 				GameValues.AddGrenades(1);
@@ -934,7 +933,7 @@ public class mainmenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Like upgrades, a purchase needs strictly more than the price. Only cash purchases are added
+	/// Like upgrades, a purchase needs at least the price. Only cash purchases are added
 	/// to TotalCashSpend. The ownership key written here must match the one setValues reads.
 	/// </summary>
 	public void buyWeaponButton()//buy weapon, if not purchased, show buy button and not equip or equiped
@@ -943,7 +942,7 @@ public class mainmenu : MonoBehaviour
 		{
 			if (!AssultRiflesWeapons[currentWeaponIndex].isGoldPurchase)
 			{
-				if (AssultRiflesWeapons[currentWeaponIndex].price < GameValues.cash)
+				if (AssultRiflesWeapons[currentWeaponIndex].price <= GameValues.cash)
 				{
 					GameValues.AddCash(-AssultRiflesWeapons[currentWeaponIndex].price);
 					UpgradeButton.gameObject.SetActive(true);
@@ -965,7 +964,7 @@ public class mainmenu : MonoBehaviour
 			}
 			else
 			{
-				if (AssultRiflesWeapons[currentWeaponIndex].price < GameValues.gold)
+				if (AssultRiflesWeapons[currentWeaponIndex].price <= GameValues.gold)
 				{
 					GameValues.AddGold(-AssultRiflesWeapons[currentWeaponIndex].price);
 					showPopup("Purchase Successfull.");
@@ -991,7 +990,7 @@ public class mainmenu : MonoBehaviour
 		{
 			if (!PistolWeapons[currentWeaponIndex].isGoldPurchase)
 			{
-				if (PistolWeapons[currentWeaponIndex].price < GameValues.cash)
+				if (PistolWeapons[currentWeaponIndex].price <= GameValues.cash)
 				{
 					GameValues.AddCash(-PistolWeapons[currentWeaponIndex].price);
 					showPopup("Purchase Successfull.");
@@ -1011,7 +1010,7 @@ public class mainmenu : MonoBehaviour
 			}
 			else
 			{
-				if (PistolWeapons[currentWeaponIndex].price < GameValues.gold)
+				if (PistolWeapons[currentWeaponIndex].price <= GameValues.gold)
 				{
 					GameValues.AddGold(-PistolWeapons[currentWeaponIndex].price);
 					showPopup("Purchase Successfull.");
@@ -1034,7 +1033,7 @@ public class mainmenu : MonoBehaviour
 		{
 			if (!SniperWeapons[currentWeaponIndex].isGoldPurchase)
 			{
-				if (SniperWeapons[currentWeaponIndex].price < GameValues.cash)
+				if (SniperWeapons[currentWeaponIndex].price <= GameValues.cash)
 				{
 					GameValues.AddCash(-SniperWeapons[currentWeaponIndex].price);
 					showPopup("Purchase Successfull.");
@@ -1055,7 +1054,7 @@ public class mainmenu : MonoBehaviour
 			}
 			else
 			{
-				if (SniperWeapons[currentWeaponIndex].price < GameValues.gold)
+				if (SniperWeapons[currentWeaponIndex].price <= GameValues.gold)
 				{
 					GameValues.AddGold(-SniperWeapons[currentWeaponIndex].price);
 					showPopup("Purchase Successfull.");

@@ -83,9 +83,8 @@ public class energyReward : MonoBehaviour
 
     public void buyEnergy()
     {
-        // The check is strictly greater than 300, so a balance of exactly 300 is refused even
-        // though the refill costs 300.
-        if (GameValues.cash > 300)
+        // The refill costs 300.
+        if (GameValues.cash >= 300)
         {
             GameValues.AddCash(-300);
             // This sets energy straight to 5 and saves it here, since AddEnergy would add to the

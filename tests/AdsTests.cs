@@ -10,7 +10,7 @@ public class AdsTests
     {
         using Play play = new Play();
         Assert.Contains("Ad: banner loaded\nAd: banner shown", play.Do("wait 1").Replace("\r", ""));
-        Assert.Contains("Ad: interstitial shown", play.Do("wait 10"));
+        Assert.Contains("Ad: interstitial shown (unit test-interstitial-id)", play.Do("wait 10"));
         Assert.Contains("Ad: video shown", play.Do("click MainMenu showVideoAd"));
         play.Do("click MainMenu showRewardedAd");
         Assert.Equal((3300, "You have been rewarded 300 cash."), (GameValues.cash, Play.Text("popupText")));

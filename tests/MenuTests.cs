@@ -77,13 +77,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void Prices_MustBeExceededNotMerelyMet()
+    public void Prices_AreMetByAnEqualBalance()
     {
         using Play play = new Play(() => { PlayerPrefs.SetInt("Cash", 1500); PlayerPrefs.SetInt("Gold", 12); }).Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click MainMenu nextPreviousWeapon true", "click MainMenu buyWeaponButton");
         play.Do("click MainMenu selectedWeaponType Pistol", "click MainMenu nextPreviousWeapon true", "click MainMenu buyWeaponButton");
-        Assert.Equal((1500, 12, 0, 0), (GameValues.cash, GameValues.gold, PlayerPrefs.GetInt("AssultRifle1"), PlayerPrefs.GetInt("Pistol1")));
-        Assert.StartsWith("You dont have enough gold", Play.Text("popupText"));
+        Assert.Equal((0, 0, 1, 1), (GameValues.cash, GameValues.gold, PlayerPrefs.GetInt("AssultRifle1"), PlayerPrefs.GetInt("Pistol1")));
+        Assert.Equal("Purchase Successfull.", Play.Text("popupText"));
     }
 
     [Fact]
@@ -153,23 +153,23 @@ public class MenuTests
     [Fact]
     public void J13_EnergyComesBackEveryFiveMinutesAndRefillsForCash()
     {
-        using Play play = new Play(() => { PlayerPrefs.SetInt("energy", 2); PlayerPrefs.SetString("LateTimeRewarded", DateTime.Now.AddMinutes(-6).ToString()); }).Menu();
+        using Play play = new Play(() => { PlayerPrefs.SetInt("energy", 2); PlayerPrefs.SetInt("Cash", 300); PlayerPrefs.SetString("LateTimeRewarded", DateTime.Now.AddMinutes(-6).ToString()); }).Menu();
         play.Do("click MainMenu loadMission 0", "wait 0.1");
         Assert.True(Play.Active("energyTimePopup") && !Play.Active("loadingScreen"));
         Assert.Equal(("3", 3), (Play.Text("energyTexts0"), GameValues.energy));
         Assert.StartsWith("Next Energy in  04 : 5", Play.Text("energyTimeText"));
         play.Do("click energyTimePopup buyEnergy");
-        Assert.Equal((5, 2700, "Your Energy is full now."), (GameValues.energy, GameValues.cash, Play.Text("popupText")));
+        Assert.Equal((5, 0, "Your Energy is full now."), (GameValues.energy, GameValues.cash, Play.Text("popupText")));
         Assert.StartsWith("Your Energy is full", Play.Text("energyTimeText"));
         Assert.False(Play.Active("buyButton"));
     }
 
     [Fact]
-    public void EnergyRefill_NeedsMoreThan300Cash()
+    public void EnergyRefill_NeedsThe300Cash()
     {
-        using Play play = new Play(() => { PlayerPrefs.SetInt("energy", 2); PlayerPrefs.SetInt("Cash", 300); }).Menu();
+        using Play play = new Play(() => { PlayerPrefs.SetInt("energy", 2); PlayerPrefs.SetInt("Cash", 299); }).Menu();
         play.Do("click MainMenu loadMission 0", "click energyTimePopup buyEnergy");
-        Assert.Equal((2, 300, "You do not have enough cash to refill energy."), (GameValues.energy, GameValues.cash, Play.Text("popupText")));
+        Assert.Equal((2, 299, "You do not have enough cash to refill energy."), (GameValues.energy, GameValues.cash, Play.Text("popupText")));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): no ads are fetched; it prints
-// what the user would see. A banner shows as soon as it is loaded; an interstitial shows once.
+// what the user would see. A banner shows as soon as it is loaded; an interstitial shows once,
+// with the unit ID it was requested for.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -50,9 +51,11 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         bool loaded;
+        readonly string unit;
 
         public InterstitialAd(string adUnitId)
         {
+            unit = adUnitId;
         }
 
         public void LoadAd(AdRequest request) => loaded = true;
@@ -63,7 +66,7 @@ namespace GoogleMobileAds.Api
         {
             if (loaded)
             {
-                Console.WriteLine("Ad: interstitial shown");
+                Console.WriteLine("Ad: interstitial shown (unit " + unit + ")");
                 loaded = false;
             }
         }
