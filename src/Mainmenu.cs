@@ -121,7 +121,7 @@ public class mainmenu : MonoBehaviour
 
 
 	private string SelectedWeaponType;
-	private int nosm;
+	private int openStoryMissions;
 	private int noam;
 	private int nopm;
 	private int nosim;
@@ -402,9 +402,9 @@ public class mainmenu : MonoBehaviour
 		PlayerPrefs.SetString("WhatToLoad", "Menu");
 	}
 	/// <summary>
-	/// The mission is chosen as the last open story entry (nosm - 1). If nosm is 0, that index is
-	/// -1 and the array access throws. Only "Story" fills in rewards and energy; other types only
-	/// store the type name.
+	/// The mission is chosen as the last open story entry (openStoryMissions - 1). If
+	/// openStoryMissions is 0, that index is -1 and the array access throws. Only "Story" fills in
+	/// rewards and energy; other types only store the type name.
 	/// </summary>
 	public void UpdateMissionValues(string missionType)
 	{
@@ -413,17 +413,17 @@ public class mainmenu : MonoBehaviour
 		UpdateMissionImages();
 		if (missionType == "Story")
 		{
-			MissionRewardCash.text = StoryMissions[(nosm - 1)].CashReward.ToString();
-			MissionRewardGold.text = StoryMissions[(nosm - 1)].GoldReward.ToString();
-			MissionRewardXP.text = StoryMissions[(nosm - 1)].XP_Reward.ToString();
+			MissionRewardCash.text = StoryMissions[openStoryMissions - 1].CashReward.ToString();
+			MissionRewardGold.text = StoryMissions[openStoryMissions - 1].GoldReward.ToString();
+			MissionRewardXP.text = StoryMissions[openStoryMissions - 1].XP_Reward.ToString();
 			// The "missiontoload" key is read when the game scene starts. loadMission can
 			// overwrite it with a replayed mission's index.
-			PlayerPrefs.SetInt("missiontoload", nosm - 1);
-			GameStartEnergyText.text = StoryMissions[(nosm - 1)].takeEnergy.ToString();
-			energyToTake = StoryMissions[(nosm - 1)].takeEnergy;
-			leveltoload = StoryMissions[(nosm - 1)].gameSceneIndex;
+			PlayerPrefs.SetInt("missiontoload", openStoryMissions - 1);
+			GameStartEnergyText.text = StoryMissions[openStoryMissions - 1].takeEnergy.ToString();
+			energyToTake = StoryMissions[openStoryMissions - 1].takeEnergy;
+			leveltoload = StoryMissions[openStoryMissions - 1].gameSceneIndex;
 			unselectGameTypeButtons(0);
-			CheckForWeaponUpgradeRequired(missionType, nosm - 1);
+			CheckForWeaponUpgradeRequired(missionType, openStoryMissions - 1);
 		}
 		PlayerPrefs.Save();
 	}
@@ -470,13 +470,13 @@ public class mainmenu : MonoBehaviour
 
 	/// <summary>
 	/// Counts story missions with isLocked == 1 after refreshing each one's lock state. Across this
-	/// class, isLocked == 1 is handled as the mission being open or played. nosm feeds
-	/// UpdateMissionValues, which reads StoryMissions[nosm - 1], so at least one story mission must
-	/// count here.
+	/// class, isLocked == 1 is handled as the mission being open or played. openStoryMissions feeds
+	/// UpdateMissionValues, which reads StoryMissions[openStoryMissions - 1], so at least one story
+	/// mission must count here.
 	/// </summary>
 	public void UpdateMissionDetails()
 	{
-		nosm = 0;
+		openStoryMissions = 0;
 		noam = 0;
 		nopm = 0;
 		nosim = 0;
@@ -485,15 +485,15 @@ public class mainmenu : MonoBehaviour
 			StoryMissions[i].updateLock();
 			if (StoryMissions[i].isLocked == 1)
 			{
-				nosm++;
+				openStoryMissions++;
 			}
 		}
-		Debug.Log("nosm is " + nosm);
-		StoryMissionsText.text = nosm.ToString() + "/" + StoryMissions.Length.ToString();
-		print(nosm.ToString() + "/" + (StoryMissions.Length - 1).ToString());
-		OverallProgress.fillAmount = ((float)nosm) / ((float)StoryMissions.Length);
+		Debug.Log("nosm is " + openStoryMissions);
+		StoryMissionsText.text = openStoryMissions.ToString() + "/" + StoryMissions.Length.ToString();
+		print(openStoryMissions.ToString() + "/" + (StoryMissions.Length - 1).ToString());
+		OverallProgress.fillAmount = (float)openStoryMissions / StoryMissions.Length;
 		// The percentage is truncated, not rounded: 4 of 7 gives 57.14, shown as 57%.
-		overallProgressText.text = (((int)(((float)nosm) / ((float)StoryMissions.Length) * 100)).ToString() + "%");
+		overallProgressText.text = (((int)((float)openStoryMissions / StoryMissions.Length * 100)).ToString() + "%");
 	}
 
 	public void selectedWeaponType(string weaponType)//used for weapon detail screen, called from editor
@@ -1153,9 +1153,9 @@ public class mainmenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The order matters: missions must be counted before UpdateMissionValues reads nosm - 1. The
-	/// "WhatToLoad" value comes from a previous scene. OnDisable resets it to "Menu" when the menu
-	/// is left.
+	/// The order matters: missions must be counted before UpdateMissionValues reads
+	/// openStoryMissions - 1. The "WhatToLoad" value comes from a previous scene. OnDisable resets
+	/// it to "Menu" when the menu is left.
 	/// </summary>
 	void Awake()
 	{
@@ -1278,15 +1278,15 @@ public class mainmenu : MonoBehaviour
 
 	/// <summary>
 	/// Only missions with isLocked == 1 can be started. For a replay of an earlier mission, the
-	/// weapon-requirement result is cleared. Only the newest mission (nosm - 1) keeps the check set
-	/// by CheckForWeaponUpgradeRequired.
+	/// weapon-requirement result is cleared. Only the newest mission (openStoryMissions - 1) keeps
+	/// the check set by CheckForWeaponUpgradeRequired.
 	/// </summary>
 	public void loadMission(int indx)
 	{
 		if (StoryMissions[indx].isLocked == 1)
 		{
 			PlayerPrefs.SetInt("missiontoload", indx);
-			if (nosm - 1 != indx)
+			if (openStoryMissions - 1 != indx)
 			{
 				justACheck = true;
 			}
