@@ -133,7 +133,7 @@ public class mainmenu : MonoBehaviour
 	private int currentWeaponIndex;
 
 	public GameObject AchievementScreen;
-	private bool justACheck = true;
+	private bool weaponRequirementsMet = true;
 
 	private AsyncOperation operation;
 
@@ -222,9 +222,9 @@ public class mainmenu : MonoBehaviour
 
 	/// <summary>
 	/// Compares the equipped weapon's stats, truncated to int, with the mission's required values
-	/// and paints each unmet row red. justACheck is reset to true at the start of each matching
-	/// branch and ends false if any requirement fails. Contract missions are checked against the
-	/// equipped assault rifle, the same as Story.
+	/// and paints each unmet row red. weaponRequirementsMet is reset to true at the start of each
+	/// matching branch and ends false if any requirement fails. Contract missions are checked
+	/// against the equipped assault rifle, the same as Story.
 	/// </summary>
 	public void CheckForWeaponUpgradeRequired(string missiontype, int missionindex)
 	{
@@ -238,14 +238,14 @@ public class mainmenu : MonoBehaviour
 			damage = (int)AssultRiflesWeapons[weaponIndex].Damage;
 			range = (int)AssultRiflesWeapons[weaponIndex].Range;
 			ClipSize = (int)AssultRiflesWeapons[weaponIndex].ClipSize;
-			justACheck = true;
+			weaponRequirementsMet = true;
 			WeaponUpgradeDamageRequired.text = StoryMissions[missionindex].WeaponDamageRequired.ToString();
 			WeaponUpgradeClipSizeRequired.text = StoryMissions[missionindex].WeaponClipSizeRequired.ToString();
 			WeaponUpgradeRangeRequired.text = StoryMissions[missionindex].WeaponRangeRequired.ToString();
 			if (StoryMissions[missionindex].WeaponDamageRequired > damage)
 			{
 				WeaponUpgradeDamageRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -254,7 +254,7 @@ public class mainmenu : MonoBehaviour
 			if (StoryMissions[missionindex].WeaponRangeRequired > range)
 			{
 				WeaponUpgradeRangeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -263,7 +263,7 @@ public class mainmenu : MonoBehaviour
 			if (StoryMissions[missionindex].WeaponClipSizeRequired > ClipSize)
 			{
 				WeaponUpgradeClipSizeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -276,14 +276,14 @@ public class mainmenu : MonoBehaviour
 			damage = (int)PistolWeapons[weaponIndex].Damage;
 			range = (int)PistolWeapons[weaponIndex].Range;
 			ClipSize = (int)PistolWeapons[weaponIndex].ClipSize;
-			justACheck = true;
+			weaponRequirementsMet = true;
 			WeaponUpgradeDamageRequired.text = PistolMissions[missionindex].WeaponDamageRequired.ToString();
 			WeaponUpgradeClipSizeRequired.text = PistolMissions[missionindex].WeaponClipSizeRequired.ToString();
 			WeaponUpgradeRangeRequired.text = PistolMissions[missionindex].WeaponRangeRequired.ToString();
 			if (PistolMissions[missionindex].WeaponDamageRequired > damage)
 			{
 				WeaponUpgradeDamageRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -292,7 +292,7 @@ public class mainmenu : MonoBehaviour
 			if (PistolMissions[missionindex].WeaponRangeRequired > range)
 			{
 				WeaponUpgradeRangeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -301,7 +301,7 @@ public class mainmenu : MonoBehaviour
 			if (PistolMissions[missionindex].WeaponClipSizeRequired > ClipSize)
 			{
 				WeaponUpgradeClipSizeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -314,14 +314,14 @@ public class mainmenu : MonoBehaviour
 			damage = (int)SniperWeapons[weaponIndex].Damage;
 			range = (int)SniperWeapons[weaponIndex].Range;
 			ClipSize = (int)SniperWeapons[weaponIndex].ClipSize;
-			justACheck = true;
+			weaponRequirementsMet = true;
 			WeaponUpgradeDamageRequired.text = SniperMissions[missionindex].WeaponDamageRequired.ToString();
 			WeaponUpgradeClipSizeRequired.text = SniperMissions[missionindex].WeaponClipSizeRequired.ToString();
 			WeaponUpgradeRangeRequired.text = SniperMissions[missionindex].WeaponRangeRequired.ToString();
 			if (SniperMissions[missionindex].WeaponDamageRequired > damage)
 			{
 				WeaponUpgradeDamageRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -330,7 +330,7 @@ public class mainmenu : MonoBehaviour
 			if (SniperMissions[missionindex].WeaponRangeRequired > range)
 			{
 				WeaponUpgradeRangeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -339,7 +339,7 @@ public class mainmenu : MonoBehaviour
 			if (SniperMissions[missionindex].WeaponClipSizeRequired > ClipSize)
 			{
 				WeaponUpgradeClipSizeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -352,14 +352,14 @@ public class mainmenu : MonoBehaviour
 			damage = (int)AssultRiflesWeapons[weaponIndex].Damage;
 			range = (int)AssultRiflesWeapons[weaponIndex].Range;
 			ClipSize = (int)AssultRiflesWeapons[weaponIndex].ClipSize;
-			justACheck = true;
+			weaponRequirementsMet = true;
 			WeaponUpgradeDamageRequired.text = ContractMissions[missionindex].WeaponDamageRequired.ToString();
 			WeaponUpgradeClipSizeRequired.text = ContractMissions[missionindex].WeaponClipSizeRequired.ToString();
 			WeaponUpgradeRangeRequired.text = ContractMissions[missionindex].WeaponRangeRequired.ToString();
 			if (ContractMissions[missionindex].WeaponDamageRequired > damage)
 			{
 				WeaponUpgradeDamageRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -368,7 +368,7 @@ public class mainmenu : MonoBehaviour
 			if (ContractMissions[missionindex].WeaponRangeRequired > range)
 			{
 				WeaponUpgradeRangeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -377,7 +377,7 @@ public class mainmenu : MonoBehaviour
 			if (ContractMissions[missionindex].WeaponClipSizeRequired > ClipSize)
 			{
 				WeaponUpgradeClipSizeRequired.color = UpgradeRequiredText.color = Color.red;
-				justACheck = false;
+				weaponRequirementsMet = false;
 			}
 			else
 			{
@@ -386,7 +386,7 @@ public class mainmenu : MonoBehaviour
 		}
 		// UpgradeRequiredText is only reset to white when every requirement passes. Otherwise the
 		// red set by a failing row stays.
-		if (justACheck == true)
+		if (weaponRequirementsMet)
 		{
 			UpgradeRequiredText.color = Color.white;
 		}
@@ -429,13 +429,13 @@ public class mainmenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// justACheck holds the last weapon-requirement result. Energy shortage takes priority: if
-	/// energy is too low, the energy popup shows whether or not the weapon passes. The upgrade
-	/// popup shows only when energy is enough but the weapon falls short.
+	/// weaponRequirementsMet holds the last weapon-requirement result. Energy shortage takes
+	/// priority: if energy is too low, the energy popup shows whether or not the weapon passes. The
+	/// upgrade popup shows only when energy is enough but the weapon falls short.
 	/// </summary>
 	public void loadGameLevel()
 	{
-		if (energyToTake <= GameValues.energy && justACheck)
+		if (energyToTake <= GameValues.energy && weaponRequirementsMet)
 		{
 			loadingScreen.SetActive(true);
 			levelSelectionScreen.SetActive(false);
@@ -454,15 +454,15 @@ public class mainmenu : MonoBehaviour
 			PlayerPrefs.Save();
 			_ads.hideBanner();
 		}
-		else if (justACheck && energyToTake > GameValues.energy)
+		else if (weaponRequirementsMet && energyToTake > GameValues.energy)
 		{
 			energyTimePopup.SetActive(true);
 		}
-		else if (!justACheck && energyToTake <= GameValues.energy)
+		else if (!weaponRequirementsMet && energyToTake <= GameValues.energy)
 		{
 			WeaponUpgradePopup.SetActive(true);
 		}
-		else if (!justACheck && energyToTake > GameValues.energy)
+		else if (!weaponRequirementsMet && energyToTake > GameValues.energy)
 		{
 			energyTimePopup.SetActive(true);
 		}
@@ -1162,8 +1162,8 @@ public class mainmenu : MonoBehaviour
 		LoadWeaponUpgradeValues();
 		UpdateMissionDetails();
 		UpdateMissionValues("Story");
-		string itu = PlayerPrefs.GetString("WhatToLoad", "Menu");
-		if (itu == "Missions")
+		string whatToLoad = PlayerPrefs.GetString("WhatToLoad", "Menu");
+		if (whatToLoad == "Missions")
 		{
 			levelSelectionScreen.SetActive(true);
 			unselectGameTypeButtons(0);
@@ -1288,7 +1288,7 @@ public class mainmenu : MonoBehaviour
 			PlayerPrefs.SetInt("missiontoload", indx);
 			if (openStoryMissions - 1 != indx)
 			{
-				justACheck = true;
+				weaponRequirementsMet = true;
 			}
 			loadGameLevel();
 		}
