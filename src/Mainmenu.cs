@@ -144,7 +144,7 @@ public class mainmenu : MonoBehaviour
 	public void updateAdPurchased(bool check)
 	{
 		_ads.DontShowAds = check;
-		if (check == true)
+		if (check)
 		{
 			_ads.hideBanner();
 		}
@@ -618,24 +618,24 @@ public class mainmenu : MonoBehaviour
 	}
 
 	//load upgrade values which is container in weaponDetails script
-	public void loadUpgradeValues(weaponDetails[] wpn, int wpnInx)
+	public void loadUpgradeValues(weaponDetails[] weapons, int weaponIndex)
 	{
 		// NewUpgradeText shows the gain of the next step. With current 3 and new 5 it shows "2+".
 		// The green bar shows the next value against the total, and the yellow bar shows the
 		// current value against the total.
-		CurrentUpgradeText.text = wpn[wpnInx].currentUpgradeValue.ToString();
-		TotalUpgradeText.text = wpn[wpnInx].currentUpgradeValue.ToString() + "/" + wpn[wpnInx].totalUpgradeValue.ToString();
-		NewUpgradeText.text = (wpn[wpnInx].newUpgradeValue - wpn[wpnInx].currentUpgradeValue).ToString() + "+";
+		CurrentUpgradeText.text = weapons[weaponIndex].currentUpgradeValue.ToString();
+		TotalUpgradeText.text = weapons[weaponIndex].currentUpgradeValue.ToString() + "/" + weapons[weaponIndex].totalUpgradeValue.ToString();
+		NewUpgradeText.text = (weapons[weaponIndex].newUpgradeValue - weapons[weaponIndex].currentUpgradeValue).ToString() + "+";
 
-		DamageUpgradeText.text = wpn[wpnInx].Damage.ToString();
-		RangeUpgradeText.text = wpn[wpnInx].Range.ToString();
-		ClipSizeUpgradeText.text = wpn[wpnInx].ClipSize.ToString();
-		ReloadTimeUpgradeText.text = wpn[wpnInx].FireRate.ToString();
-		ZoomUpgradeText.text = wpn[wpnInx].MaximumZoom.ToString();
-		UpgradePriceText.text = wpn[wpnInx].upgradePrice.ToString();
-		UpgradeProgressBarGreen.fillAmount = (float)wpn[wpnInx].newUpgradeValue / (float)wpn[wpnInx].totalUpgradeValue;
-		UpgradeProgressBarYellow.fillAmount = (float)wpn[wpnInx].currentUpgradeValue / (float)wpn[wpnInx].totalUpgradeValue;
-		if (wpn[wpnInx].isGoldPurchase)
+		DamageUpgradeText.text = weapons[weaponIndex].Damage.ToString();
+		RangeUpgradeText.text = weapons[weaponIndex].Range.ToString();
+		ClipSizeUpgradeText.text = weapons[weaponIndex].ClipSize.ToString();
+		ReloadTimeUpgradeText.text = weapons[weaponIndex].FireRate.ToString();
+		ZoomUpgradeText.text = weapons[weaponIndex].MaximumZoom.ToString();
+		UpgradePriceText.text = weapons[weaponIndex].upgradePrice.ToString();
+		UpgradeProgressBarGreen.fillAmount = (float)weapons[weaponIndex].newUpgradeValue / weapons[weaponIndex].totalUpgradeValue;
+		UpgradeProgressBarYellow.fillAmount = (float)weapons[weaponIndex].currentUpgradeValue / weapons[weaponIndex].totalUpgradeValue;
+		if (weapons[weaponIndex].isGoldPurchase)
 		{
 			UpgradeCurrencyImage.sprite = CurrencySprites[1];
 		}
@@ -644,28 +644,28 @@ public class mainmenu : MonoBehaviour
 			UpgradeCurrencyImage.sprite = CurrencySprites[0];
 		}
 		// The last box index is TotalUpdates - 1, matching the fully-upgraded test in setValues.
-		_boxBar.ActivateBars(wpn[wpnInx].upgradeLevel, wpn[wpnInx].TotalUpdates - 1);
+		_boxBar.ActivateBars(weapons[weaponIndex].upgradeLevel, weapons[weaponIndex].TotalUpdates - 1);
 
 	}
 
 	/// <summary>
 	/// The balance must be at least the price. For example, 500 gold pays a 500 upgrade.
 	/// </summary>
-	public void upgradeWeaponType(weaponDetails[] wpnd, int wind)
+	public void upgradeWeaponType(weaponDetails[] weapons, int weaponIndex)
 	{
-		if (wpnd[wind].isGoldPurchase)
+		if (weapons[weaponIndex].isGoldPurchase)
 		{
-			if (GameValues.gold >= wpnd[wind].upgradePrice)
+			if (GameValues.gold >= weapons[weaponIndex].upgradePrice)
 			{
-				GameValues.AddGold(-wpnd[wind].upgradePrice);
-				wpnd[wind].upgradeWeapon();
+				GameValues.AddGold(-weapons[weaponIndex].upgradePrice);
+				weapons[weaponIndex].upgradeWeapon();
 				_soundManager.PlayBuyWeapon();
 				updateUIs();
-				loadUpgradeValues(wpnd, wind);
+				loadUpgradeValues(weapons, weaponIndex);
 				showButtonEffect();
 				// The buy button is disabled once no further step is left (new value equals
 				// current) or the weapon reports no upgrade available.
-				if (wpnd[wind].newUpgradeValue - wpnd[wind].currentUpgradeValue == 0 || !wpnd[wind].isUpgradeAvailable)
+				if (weapons[weaponIndex].newUpgradeValue - weapons[weaponIndex].currentUpgradeValue == 0 || !weapons[weaponIndex].isUpgradeAvailable)
 				{
 					BuyUpgradeButton.interactable = false;
 					BuyUpgradeButton.transform.GetChild(0).GetComponent<Text>().text = "Fully Upgraded";
@@ -679,15 +679,15 @@ public class mainmenu : MonoBehaviour
 		}
 		else
 		{
-			if (GameValues.cash >= wpnd[wind].upgradePrice)
+			if (GameValues.cash >= weapons[weaponIndex].upgradePrice)
 			{
-				GameValues.AddCash(-wpnd[wind].upgradePrice);
-				wpnd[wind].upgradeWeapon();
+				GameValues.AddCash(-weapons[weaponIndex].upgradePrice);
+				weapons[weaponIndex].upgradeWeapon();
 				_soundManager.PlayBuyWeapon();
 				updateUIs();
-				loadUpgradeValues(wpnd, wind);
+				loadUpgradeValues(weapons, weaponIndex);
 				showButtonEffect();
-				if (wpnd[wind].newUpgradeValue - wpnd[wind].currentUpgradeValue == 0 || !wpnd[wind].isUpgradeAvailable)
+				if (weapons[weaponIndex].newUpgradeValue - weapons[weaponIndex].currentUpgradeValue == 0 || !weapons[weaponIndex].isUpgradeAvailable)
 				{
 					BuyUpgradeButton.interactable = false;
 					BuyUpgradeButton.transform.GetChild(0).GetComponent<Text>().text = "Fully Upgraded";
@@ -747,13 +747,13 @@ public class mainmenu : MonoBehaviour
 	/// Resets every game-type button to normal size, then enlarges the chosen one to 1.5 to mark it
 	/// selected.
 	/// </summary>
-	public void unselectGameTypeButtons(int Indx)
+	public void unselectGameTypeButtons(int index)
 	{
 		for (int i = 0; i < GameTypeButtons.Length; i++)
 		{
 			GameTypeButtons[i].rectTransform.localScale = new Vector3(1, 1, 1);
 		}
-		GameTypeButtons[Indx].rectTransform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+		GameTypeButtons[index].rectTransform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
 	}
 
 	public void setWeaponType(string weaponType)//sets current weapon index based on its type
@@ -850,12 +850,12 @@ public class mainmenu : MonoBehaviour
 		updateUIs();
 	}
 
-	private void setValues(weaponDetails[] _weapondeatils, int weaponIndx)//set weapon detail screen values
+	private void setValues(weaponDetails[] weapons, int weaponIndex)//set weapon detail screen values
 	{
-		_weapondeatils[weaponIndx].LoadWeaponValues();
+		weapons[weaponIndex].LoadWeaponValues();
 		// A weapon counts as fully upgraded once upgradeLevel reaches TotalUpdates - 1. With 5
 		// updates, levels 0 to 3 can still upgrade and level 4 cannot.
-		if (_weapondeatils[weaponIndx].upgradeLevel < _weapondeatils[weaponIndx].TotalUpdates - 1)
+		if (weapons[weaponIndex].upgradeLevel < weapons[weaponIndex].TotalUpdates - 1)
 		{
 			UpgradeButton.gameObject.SetActive(true);
 			UpgradeButton.interactable = true;
@@ -869,14 +869,14 @@ public class mainmenu : MonoBehaviour
 			BuyUpgradeButton.interactable = false;
 			BuyUpgradeButton.transform.GetChild(0).GetComponent<Text>().text = "Fully Upgraded";
 		}
-		DamageText.text = _weapondeatils[weaponIndx].Damage.ToString();
-		RangeText.text = _weapondeatils[weaponIndx].Range.ToString();
-		ClipSizeText.text = _weapondeatils[weaponIndx].ClipSize.ToString();
-		ReloadTimeText.text = _weapondeatils[weaponIndx].FireRate.ToString();
-		buyButtonPriceText.text = _weapondeatils[weaponIndx].price.ToString();
-		ZoomText.text = _weapondeatils[weaponIndx].MaximumZoom.ToString() + "X";
-		OverallWeaponText.text = _weapondeatils[weaponIndx].OverallScore;
-		if (_weapondeatils[weaponIndx].isGoldPurchase)
+		DamageText.text = weapons[weaponIndex].Damage.ToString();
+		RangeText.text = weapons[weaponIndex].Range.ToString();
+		ClipSizeText.text = weapons[weaponIndex].ClipSize.ToString();
+		ReloadTimeText.text = weapons[weaponIndex].FireRate.ToString();
+		buyButtonPriceText.text = weapons[weaponIndex].price.ToString();
+		ZoomText.text = weapons[weaponIndex].MaximumZoom.ToString() + "X";
+		OverallWeaponText.text = weapons[weaponIndex].OverallScore;
+		if (weapons[weaponIndex].isGoldPurchase)
 		{
 			buyButtonCurrencyImage.sprite = CurrencySprites[1];
 		}
@@ -888,13 +888,13 @@ public class mainmenu : MonoBehaviour
 		// A price of 0 marks a weapon that is owned by default. Others are owned when the
 		// PlayerPrefs key of weapon type plus index is 1. That same key is written by
 		// buyWeaponButton.
-		if (_weapondeatils[weaponIndx].price > 0)
+		if (weapons[weaponIndex].price > 0)
 		{
-			if (PlayerPrefs.GetInt(_weapondeatils[weaponIndx]._WeaponType.ToString() + weaponIndx.ToString(), 0) == 1)
+			if (PlayerPrefs.GetInt(weapons[weaponIndex]._WeaponType.ToString() + weaponIndex.ToString(), 0) == 1)
 			{
 				// Equipped is decided by comparing the class field currentWeaponIndex, not
-				// weaponIndx. The two only agree when callers keep them in step.
-				if (currentWeaponIndex == PlayerPrefs.GetInt(_weapondeatils[weaponIndx]._WeaponType.ToString() + "Selected", 0))
+				// weaponIndex. The two only agree when callers keep them in step.
+				if (currentWeaponIndex == PlayerPrefs.GetInt(weapons[weaponIndex]._WeaponType.ToString() + "Selected", 0))
 				{
 					EquipedButton.SetActive(true);
 					EquipButton.SetActive(false);
@@ -917,7 +917,7 @@ public class mainmenu : MonoBehaviour
 		}
 		else
 		{
-			if (currentWeaponIndex == PlayerPrefs.GetInt(_weapondeatils[weaponIndx]._WeaponType.ToString() + "Selected", 0))
+			if (currentWeaponIndex == PlayerPrefs.GetInt(weapons[weaponIndex]._WeaponType.ToString() + "Selected", 0))
 			{
 				EquipedButton.SetActive(true);
 				EquipButton.SetActive(false);
@@ -1220,34 +1220,34 @@ public class mainmenu : MonoBehaviour
 	{
 
 	}
-	public void SetAutoFireToggle(Toggle togl)
+	public void SetAutoFireToggle(Toggle toggle)
 	{
-		GameValues.AutoFire(togl.isOn);
+		GameValues.AutoFire(toggle.isOn);
 	}
 	public void setVolume(Slider volumeSlider)
 	{
 		GameValues.SetSfxVolume(volumeSlider.value);
 	}
 
-	public void setMusicVolume(Slider volmSlidr)
+	public void setMusicVolume(Slider volumeSlider)
 	{
-		GameValues.SetMusicVolume(volmSlidr.value);
+		GameValues.SetMusicVolume(volumeSlider.value);
 	}
 
 	/// <summary>
 	/// The slider value is used directly as the quality index. Its range must stay within the count
 	/// of QualitySettings.names.
 	/// </summary>
-	public void setQuality(Slider volmSlidr)
+	public void setQuality(Slider qualitySlider)
 	{
-		GameValues.SetQuality((int)volmSlidr.value);
-		QualitySettings.SetQualityLevel((int)volmSlidr.value);
-		QualityText.text = QualitySettings.names[(int)volmSlidr.value];
+		GameValues.SetQuality((int)qualitySlider.value);
+		QualitySettings.SetQualityLevel((int)qualitySlider.value);
+		QualityText.text = QualitySettings.names[(int)qualitySlider.value];
 	}
 
-	public void setSensitivity(Slider volmSlidr)
+	public void setSensitivity(Slider sensitivitySlider)
 	{
-		GameValues.AdjustSensitivity(volmSlidr.value);
+		GameValues.AdjustSensitivity(sensitivitySlider.value);
 	}
 
 	public void showPopup(string msg)
