@@ -16,8 +16,7 @@ public class CanSeePlayer : MonoBehaviour
     {
         // This turns the object itself toward the player, and the ray then follows its forward
         // direction.
-        transform.LookAt(FindObjectOfType<FPSPlayer>().transform .position);
-        Ray inFrontRay = new Ray(transform.position, transform.forward);
+        transform.LookAt(FindObjectOfType<FPSPlayer>().transform.position);
         RaycastHit inFrontHit;
 
         if (Physics.Raycast(transform.position, transform.forward, out inFrontHit))
