@@ -86,7 +86,7 @@ public class Achievements : MonoBehaviour
 		{
 			ProgressBarButton.GetComponent<Button>().interactable = false;
 			// Progress as a rounded percentage, e.g. 37 of 120 gives 30.8, shown as "31%".
-			ProgressPercentage.text = Mathf.Round(((float)currentValue / (float)CompleteValue) * 100).ToString() + "%";
+			ProgressPercentage.text = Mathf.Round(((float)currentValue / CompleteValue) * 100).ToString() + "%";
 			RewardText.text = Reward.ToString();
 
 			if (isRewardGold)
