@@ -12,20 +12,20 @@ public class ColorAnimator : MonoBehaviour
     public Color ColorFrom;
     public Color ColorTo;
     public float TimeSpeed;
-    float ttt;
+    float lerpAmount;
 
     void Start()
     {
     }
 
-    public void OnTweenUpdate(Color colr)
+    public void OnTweenUpdate(Color color)
     {
-        ColorAnimationImage.color = colr;
+        ColorAnimationImage.color = color;
     }
 
     void Update()
     {
-        ttt = Mathf.PingPong(Time.time * TimeSpeed, 1);
-        OnTweenUpdate(Color.Lerp(ColorFrom, ColorTo, ttt));
+        lerpAmount = Mathf.PingPong(Time.time * TimeSpeed, 1);
+        OnTweenUpdate(Color.Lerp(ColorFrom, ColorTo, lerpAmount));
     }
 }

@@ -15,7 +15,7 @@ public static class Custom
     {
         TempObjects = objects;
         EnableOrDisable = isEnable;
-        DOVirtual.DelayedCall(InTime, Disable);
+        DOVirtual.DelayedCall(InTime, SetStoredObjectsActive);
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ public static class Custom
     /// <summary>
     /// Applies the flag stored by the timed overload to the stored objects.
     /// </summary>
-    static void Disable()
+    static void SetStoredObjectsActive()
     {
         for (int i = 0; i < TempObjects.Length; i++)
         {

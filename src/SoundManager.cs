@@ -61,18 +61,18 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void ChangeMusicVolumeBy(float num)
     {
-        float mm;
-        MasterAudioMixer.GetFloat("MusicVolume", out mm);
-        print(mm);
-        ChangeMusicVolume(mm + num);
-        MusicSlider.value = mm + num;
+        float currentVolume;
+        MasterAudioMixer.GetFloat("MusicVolume", out currentVolume);
+        print(currentVolume);
+        ChangeMusicVolume(currentVolume + num);
+        MusicSlider.value = currentVolume + num;
     }
     public void ChangeSFXVolumeBy(float num)
     {
-        float mm;
-        MasterAudioMixer.GetFloat("SFXVolume", out mm);
-        ChangeSFX(mm + num);
-        SFXSlider.value = mm + num;
+        float currentVolume;
+        MasterAudioMixer.GetFloat("SFXVolume", out currentVolume);
+        ChangeSFX(currentVolume + num);
+        SFXSlider.value = currentVolume + num;
     }
     public void ChangeSFX(float vol)
     {

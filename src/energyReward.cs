@@ -53,11 +53,11 @@ public class energyReward : MonoBehaviour
         {
             // Time left until the next point: last reward time plus 5 minutes minus now. For a
             // reward 3:20 ago this gives 1:40, shown as "01 : 40".
-            TimeSpan energyChek = (lastTimeRewarded - DateTime.Now).Add(new TimeSpan(0, 5, 0));
+            TimeSpan timeToNextEnergy = (lastTimeRewarded - DateTime.Now).Add(new TimeSpan(0, 5, 0));
 
             // Below one second counts as due, so the point is granted on the first fixed step at
             // or after the 5 minute mark.
-            if (energyChek.TotalSeconds < 1)
+            if (timeToNextEnergy.TotalSeconds < 1)
             {
                 GameValues.AddEnergy(1);
                 _main.updateUIs();
@@ -76,7 +76,7 @@ public class energyReward : MonoBehaviour
             }
             else
             {
-                energyTimeText.text = String.Format("Next Energy in  {0:D2} : {1:D2}", energyChek.Minutes, energyChek.Seconds);
+                energyTimeText.text = String.Format("Next Energy in  {0:D2} : {1:D2}", timeToNextEnergy.Minutes, timeToNextEnergy.Seconds);
             }
         }
     }
