@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A plain data holder with a package name and an image reference; nothing in these files reads it.
+/// One cross-promotion entry as AdsLoader reads it from the reply: the promoted package name and
+/// its image URL.
 /// </summary>
 public class GameInfo
 {
