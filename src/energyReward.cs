@@ -51,9 +51,9 @@ public class energyReward : MonoBehaviour
     {
         if (GameValues.energy < 5)
         {
-            // Time left until the next point: last reward time plus 5 minutes minus now. For a
-            // reward 3:20 ago this gives 1:40, shown as "01 : 40".
-            TimeSpan timeToNextEnergy = (lastTimeRewarded - DateTime.Now).Add(new TimeSpan(0, 5, 0));
+            // Time left until the next point: last reward time plus newEnergyInTime (5 minutes)
+            // minus now. For a reward 3:20 ago this gives 1:40, shown as "01 : 40".
+            TimeSpan timeToNextEnergy = (lastTimeRewarded - DateTime.Now).Add(TimeSpan.FromSeconds(newEnergyInTime));
 
             // Below one second counts as due, so the point is granted on the first fixed step at
             // or after the 5 minute mark.
