@@ -6,7 +6,7 @@ using Xunit;
 public class AdsTests
 {
     [Fact]
-    public void J17_BannerInterstitialVideoRewardAndRemovedAds()
+    public void BannerInterstitialVideoRewardAndRemovedAds()
     {
         using Play play = new Play();
         Assert.Contains("Ad: banner loaded\nAd: banner shown", play.Do("wait 1").Replace("\r", ""));
@@ -39,7 +39,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void J18_PromotedGameOnEverySlotAndATapOpensItsPage()
+    public void PromotedGameOnEverySlotAndATapOpensItsPage()
     {
         using Play play = new Play();
         Assert.Contains("Ad server: GET /api/GameAds/getGameAds.php for user USERNAME", play.Do("wait 1"));

@@ -6,7 +6,7 @@ using Xunit;
 public class LoadingTests
 {
     [Fact]
-    public void J1_LoadingShowsAWeaponFactAndAKeptRunGoesStraightToTheMenu()
+    public void LoadingShowsAWeaponFactAndAKeptRunGoesStraightToTheMenu()
     {
         using Play play = new Play();
         LoadingData loading = Play.Get<LoadingData>("LoadingData");
@@ -19,7 +19,7 @@ public class LoadingTests
     }
 
     [Fact]
-    public void J2_FirstLaunchGoesThroughTheIntroToTheMenu()
+    public void FirstLaunchGoesThroughTheIntroToTheMenu()
     {
         using Play play = new Play();
         Assert.Contains("Scene loaded: Intro\nScene loaded: Menu", play.Do("wait 1").Replace("\r", ""));
@@ -27,7 +27,7 @@ public class LoadingTests
     }
 
     [Fact]
-    public void J3_VideoIntroFillsItsBarThenTheMenuComes()
+    public void VideoIntroFillsItsBarThenTheMenuComes()
     {
         using Play play = new Play(scene: 4);
         Image bar = Play.Get<Image>("SceneLoadingBar");

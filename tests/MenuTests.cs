@@ -8,7 +8,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J4_MenuStartsWithANewPlayersValuesAndStoryProgress()
+    public void MenuStartsWithANewPlayersValuesAndStoryProgress()
     {
         using Play play = new Play().Menu();
         Assert.Equal(("3000", "10", "20"), (Play.Text("cashTexts0"), Play.Text("goldTexts1"), Play.Text("energyTexts0")));
@@ -20,7 +20,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_StartingAMissionTakesEnergyFillsTheBarAndOpensItsScene()
+    public void StartingAMissionTakesEnergyFillsTheBarAndOpensItsScene()
     {
         using Play play = new Play().Menu();
         Assert.Equal(Play.Get<mainmenu>("MainMenu").MissionUnlocked, Play.Get<Image>("MissionIcons0").sprite);
@@ -46,7 +46,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_ShopShowsEachWeaponAndWrapsAtBothEnds()
+    public void ShopShowsEachWeaponAndWrapsAtBothEnds()
     {
         using Play play = new Play().Menu();
         play.Do("click MainMenu openWeaponScreen Assult");
@@ -62,7 +62,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_BuyingWithCashWithGoldAndWithTooLittle()
+    public void BuyingWithCashWithGoldAndWithTooLittle()
     {
         using Play play = new Play().Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click MainMenu nextPreviousWeapon true", "click BuyButton MainMenu.buyWeaponButton");
@@ -87,7 +87,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_EquippingABoughtWeaponSavesTheChoice()
+    public void EquippingABoughtWeaponSavesTheChoice()
     {
         using Play play = new Play(() => PlayerPrefs.SetInt("AssultRifle1", 1)).Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click MainMenu nextPreviousWeapon true", "click EquipButton MainMenu.equipeWeapon");
@@ -96,7 +96,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_UpgradesFillBoxBarsUntilFullyUpgraded()
+    public void UpgradesFillBoxBarsUntilFullyUpgraded()
     {
         using Play play = new Play(() => PlayerPrefs.SetInt("Cash", 10000)).Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click UpgradeButton MainMenu.OpenUpgradeScreen");
@@ -114,7 +114,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J10_GrenadesCost100UpToFive()
+    public void GrenadesCost100UpToFive()
     {
         using Play play = new Play(() => PlayerPrefs.SetInt("GrenadesHave", 4)).Menu();
         play.Do("click MainMenu selectedWeaponType Grenade", "click MainMenu buyGrenade");
@@ -125,7 +125,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_SettingsChangeAndAreSaved()
+    public void SettingsChangeAndAreSaved()
     {
         using Play play = new Play().Menu();
         play.Do("click MainMenu ChangeQualitySliderValueBy 1", "click MainMenu ChangeSevsitivitySliderValueBy 0.3",
@@ -138,7 +138,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J12_ACompletedAchievementPaysOnce()
+    public void ACompletedAchievementPaysOnce()
     {
         using Play play = new Play(() => PlayerPrefs.SetInt("TotalCashSpend", 1000)).Menu();
         Assert.True(Play.Active("AchievementScreen"));
@@ -151,7 +151,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J13_EnergyComesBackEveryFiveMinutesAndRefillsForCash()
+    public void EnergyComesBackEveryFiveMinutesAndRefillsForCash()
     {
         using Play play = new Play(() => { PlayerPrefs.SetInt("energy", 2); PlayerPrefs.SetInt("Cash", 300); PlayerPrefs.SetString("LateTimeRewarded", DateTime.Now.AddMinutes(-6).ToString()); }).Menu();
         play.Do("click MainMenu loadMission 0", "wait 0.1");
@@ -173,7 +173,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J14_PopupToastAndTapEffect()
+    public void PopupToastAndTapEffect()
     {
         using Play play = new Play().Menu();
         Assert.Contains("Sound: Popup", play.Do("click MainMenu showPopup Hello"));
@@ -187,7 +187,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J15_TutorialWelcomesUntilDoneAndFreezesForTheMissionTutorial()
+    public void TutorialWelcomesUntilDoneAndFreezesForTheMissionTutorial()
     {
         using Play play = new Play().Menu();
         play.Do("wait 1.5");
@@ -201,7 +201,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J16_BackKeyQuitsAndKeepsThePrefs()
+    public void BackKeyQuitsAndKeepsThePrefs()
     {
         using Play play = new Play().Menu();
         Assert.Contains("Application quit", play.Do("key Escape"));

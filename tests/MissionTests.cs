@@ -10,7 +10,7 @@ public class MissionTests
     [InlineData("Contract", 2)]
     [InlineData("Pistol", 10)]
     [InlineData("Sniper", 16)]
-    public void J19_EachModeStartsWithItsWeaponMissionAndGoal(string mode, int slot)
+    public void EachModeStartsWithItsWeaponMissionAndGoal(string mode, int slot)
     {
         using Play play = new Play(() => PlayerPrefs.SetInt("GrenadesHave", 2)).Menu().Mission(mode);
         GameManager gm = Play.Get<GameManager>("GameManager");
@@ -24,7 +24,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J20_HudShowsTheHeldWeaponsRoundsAndHealth()
+    public void HudShowsTheHeldWeaponsRoundsAndHealth()
     {
         using Play play = new Play().Menu().Mission();
         Assert.Equal("30/300", Play.Text("totalBulletsCount"));
@@ -33,7 +33,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J21_KillsCountHeadshotsShowAndTheStoryMovesOn()
+    public void KillsCountHeadshotsShowAndTheStoryMovesOn()
     {
         using Play play = new Play().Menu().Mission();
         play.Do("set GameManager.kills 1", "click GameManager updateKills");
@@ -55,7 +55,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J22_AThrownGrenadeIsSpentAndCounted()
+    public void AThrownGrenadeIsSpentAndCounted()
     {
         using Play play = new Play(() => PlayerPrefs.SetInt("GrenadesHave", 2)).Menu().Mission();
         play.Do("click GameManager grenadeTrhown");
@@ -63,7 +63,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J23_SuccessPaysRewardsAndOpensTheNextMission()
+    public void SuccessPaysRewardsAndOpensTheNextMission()
     {
         using Play play = new Play().Menu().Mission();
         Assert.Contains("Sound: MissionSuccessful", play.Do("click GameManager headShot", "click GameManager MissionSuccessful"));
@@ -92,7 +92,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J24_FailurePaysHeadshotsAndOffersARetry()
+    public void FailurePaysHeadshotsAndOffersARetry()
     {
         using Play play = new Play().Menu().Mission();
         Assert.Contains("Sound: MissionFailed", play.Do("click GameManager headShot", "click GameManager MissionFailed"));
@@ -102,7 +102,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J25_PauseFreezesAfterASecondAndResumeGoesOn()
+    public void PauseFreezesAfterASecondAndResumeGoesOn()
     {
         using Play play = new Play().Menu().Mission();
         Assert.Contains("Audio: snapshot paused", play.Do("click GameManager pause"));
@@ -118,7 +118,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J26_RestartReloadsTheMissionAndBackGoesToTheLevelSelection()
+    public void RestartReloadsTheMissionAndBackGoesToTheLevelSelection()
     {
         using Play play = new Play().Menu().Mission();
         Assert.Contains("Scene loaded: Mission", play.Do("click GameManager restart", "wait 0.1"));
@@ -129,7 +129,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J27_FadeClearsTheScreenOverASecond()
+    public void FadeClearsTheScreenOverASecond()
     {
         using Play play = new Play().Menu().Mission();
         Image fade = Play.Get<Image>("Fade");
@@ -142,7 +142,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J28_AWeaponSlotGetsTheUpgradedStatsBoughtInTheMenu()
+    public void AWeaponSlotGetsTheUpgradedStatsBoughtInTheMenu()
     {
         using Play play = new Play().Menu();
         play.Do("click MainMenu openWeaponScreen Assult", "click MainMenu upgradeWeapon");
@@ -152,7 +152,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J29_AnAIPlayerSeesThePlayerOnlyInClearSight()
+    public void AnAIPlayerSeesThePlayerOnlyInClearSight()
     {
         using Play play = new Play().Menu().Mission();
         Assert.Contains("CanSee: True", play.Do("click Story0Enemy0 CanSee"));
@@ -162,7 +162,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J30_TimedObjectsDeactivateOrGo()
+    public void TimedObjectsDeactivateOrGo()
     {
         using Play play = new Play().Menu().Mission();
         play.Do("click GameManager headShot", "wait 1");
@@ -173,7 +173,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J31_CustomSwitchesObjectsNowOrAfterADelay()
+    public void CustomSwitchesObjectsNowOrAfterADelay()
     {
         using Play play = new Play().Menu();
         GameObject[] objects = { new GameObject("a"), new GameObject("b") };
@@ -187,7 +187,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J32_ColorAnimatorMovesBetweenItsColours()
+    public void ColorAnimatorMovesBetweenItsColours()
     {
         using Play play = new Play().Menu().Mission();
         Image overlay = Play.Get<Image>("DamageOverlay");
@@ -197,7 +197,7 @@ public class MissionTests
     }
 
     [Fact]
-    public void J33_GizmosMarkSpotsInTheSceneView()
+    public void GizmosMarkSpotsInTheSceneView()
     {
         using Play play = new Play().Menu().Mission();
         string drawn = play.Do("gizmos");
