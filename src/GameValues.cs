@@ -131,7 +131,7 @@ public static class GameValues {
     {
         for (int i = 0; i < AchievementsLockStatus.Length; i++)
         {
-            AchievementsLockStatus[i] = PlayerPrefs.GetInt("Achievement" + (i).ToString(), 0);
+            AchievementsLockStatus[i] = PlayerPrefs.GetInt("Achievement" + i.ToString(), 0);
         }
     }
 
